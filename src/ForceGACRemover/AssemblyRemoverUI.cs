@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Threading;
 using System.Data;
+using GACBrowser.Properties;
 
 namespace ForceGACRemover
 {
@@ -18,25 +19,31 @@ namespace ForceGACRemover
         public AssemblyRemoverUI()
         {
             InitializeComponent();
-            // The cache folder sits under the parent of the system folder. For example,
+            // The cache folder sits under the Windows folder: the WindowsFolder setting, or when
+            // that is empty the parent of the system folder. For example,
             // C:\Windows\System32 gives C:\Windows\assembly. If the folder is missing, the box is
             // unchecked and disabled, so GetGACDir returns null.
-            string dotNetAssemblyFolder = new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.System)).Parent.FullName + @"\assembly";
+            string windowsFolder = Settings.Default.WindowsFolder;
+            if (String.IsNullOrEmpty(windowsFolder))
+            {
+                windowsFolder = new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.System)).Parent.FullName;
+            }
+            string dotNetAssemblyFolder = Path.Combine(windowsFolder, "assembly");
 
             if (!Directory.Exists(dotNetAssemblyFolder))
             {
                 chkCLR2.Checked = false;
                 chkCLR2.Enabled = false;
             }
-            path2 = new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.System)).Parent.FullName + @"\assembly";
+            path2 = Path.Combine(windowsFolder, "assembly");
 
-            dotNetAssemblyFolder = new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.System)).Parent.FullName + @"\Microsoft.NET\assembly";
+            dotNetAssemblyFolder = Path.Combine(windowsFolder, "Microsoft.NET", "assembly");
             if (!Directory.Exists(dotNetAssemblyFolder))
             {
                 chkCLR4.Checked = false;
                 chkCLR4.Enabled = false;
             }
-            path4 = new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.System)).Parent.FullName + @"\Microsoft.NET\assembly";
+            path4 = Path.Combine(windowsFolder, "Microsoft.NET", "assembly");
 
 
             // Remove skips any row whose public key text exactly matches an entry here. The match

@@ -12,5 +12,14 @@ namespace GACBrowser.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string WindowsFolder {
+            get {
+                return ((string)(this["WindowsFolder"]));
+            }
+        }
     }
 }
