@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Threading;
 using System.Data;
+using System.Text.RegularExpressions;
 using GACBrowser.Properties;
 
 namespace ForceGACRemover
@@ -165,6 +166,7 @@ namespace ForceGACRemover
 
             // The grid is detached while rows are deleted from its view and rebound at the end.
             DataView gridData = (DataView)dgrdasm.DataSource;
+            if (gridData == null) { return; }
             dgrdasm.DataSource = null;
             int gridDataCount = gridData.Count;
             // i advances only when a row stays. Removing row i shifts the next row into slot i.
@@ -308,9 +310,10 @@ namespace ForceGACRemover
 
         private static string EscapeFilterValue(string value)
         {
-            // Doubling single quotes keeps a quote in the text from ending the filter literal. For
-            // example, a'b becomes a''b.
-            return value == null ? value : value.Replace("'", "''");
+            // Doubling single quotes keeps a quote in the text from ending the filter literal, and
+            // brackets make the like pattern's own characters literal. For example, a'b[c becomes
+            // a''b[[]c.
+            return value == null ? value : Regex.Replace(value, @"[\[\]*%]", "[$0]").Replace("'", "''");
         }
 
         private void SetSearchFilter(DataView assembliyInfos)

@@ -110,6 +110,10 @@ namespace ForceGACRemover.Tests
             Find<CheckBox>("chkCLR4").Checked = false;
             search.PerformClick();
             Assert.Equal(new[] { "Alpha " }, Names);
+
+            Find<TextBox>("txtName").Text = "Alpha[*";
+            search.PerformClick();
+            Assert.Empty(Names);
         }
 
         [Fact]
@@ -152,6 +156,7 @@ namespace ForceGACRemover.Tests
             string failing = windows.Add("assembly/GAC_MSIL/Gamma/1.0.0.0__aaaa");
             string unticked = windows.Add("assembly/GAC_MSIL/Delta/1.0.0.0__aaaa");
             Open();
+            Assert.Equal(new[] { "Confirmation" }, Answering(DialogResult.Yes, () => Find<Button>("btnRemove").PerformClick()));
             Find<Button>("btnSearch").PerformClick();
             foreach (DataRowView row in Grid)
             {
