@@ -140,14 +140,10 @@ namespace ForceGACRemover
 
         private void grdAssemblies_RowStateChanged(object sender, DataGridViewRowStateChangedEventArgs e)
         {
-            DataGridView grd = (DataGridView)sender;
-            DataGridViewRow dgvr = e.Row;
-            DataGridViewCellCollection cells = dgvr.Cells;
-
-            if (e.Row.Cells[0] != null && e.Row.Cells[0].Value != null)
+            if (e.Row.Cells[Constants.grdIndxRemove] != null && e.Row.Cells[Constants.grdIndxRemove].Value != null)
             {
                 // The OR means selecting a row ticks it, but deselecting never unticks it.
-                e.Row.Cells[0].Value = ((bool)e.Row.Cells[0].Value || e.Row.Selected);
+                e.Row.Cells[Constants.grdIndxRemove].Value = ((bool)e.Row.Cells[Constants.grdIndxRemove].Value || e.Row.Selected);
             }
 
         }
