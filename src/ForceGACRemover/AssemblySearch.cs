@@ -97,7 +97,7 @@ namespace ForceGACRemover
             DataRow assemblyDataRow = Assemblies.NewRow();
 
             // This is the name folder, later passed to GetAssemblyDir as assemblyPath.
-            assemblyDataRow[Constants.grdColDirectory] = new DirectoryInfo(assemblyDir.Parent.FullName);
+            assemblyDataRow[Constants.grdColDirectory] = assemblyDir.Parent.FullName;
 
             // MSIL is tested first, so a name matching several checks takes the first match.
             if (assemblyDir.Parent.Parent.Name.Contains("MSIL"))
