@@ -71,7 +71,7 @@ namespace ForceGACRemover
         {
             isGridLoaded = true;
             AssemblySearch AssembliesSearchInstance = new AssemblySearch();
-            DataTable assemblyLoadInfos = AssembliesSearchInstance.GetAssembliyList(GetGACDir(), GetGACDir4());
+            DataTable assemblyLoadInfos = AssembliesSearchInstance.GetAssemblyList(GetGACDir(), GetGACDir4());
             bindGrid(assemblyLoadInfos.DefaultView);
         }
 
@@ -269,22 +269,22 @@ namespace ForceGACRemover
         /// </summary>
         private void FilterAssemblies(bool clearSelection)
         {
-            DataView assembliyInfos = (DataView)dgrdasm.DataSource;
+            DataView assemblyInfos = (DataView)dgrdasm.DataSource;
 
-            if (assembliyInfos == null)
+            if (assemblyInfos == null)
             {
                 return;
             }
 
             dgrdasm.DataSource = null;
 
-            SetSearchFilter(assembliyInfos);
+            SetSearchFilter(assemblyInfos);
 
 
             if (clearSelection)
             {
                 // Clear Selection
-                foreach (DataRow dr in assembliyInfos.Table.Rows)
+                foreach (DataRow dr in assemblyInfos.Table.Rows)
                 {
                     dr[Constants.grdColRemove] = false;
                 }
@@ -298,10 +298,10 @@ namespace ForceGACRemover
             {
                 if (chkShowSelected.Checked)
                 {
-                    assembliyInfos.RowFilter += " AND " + Constants.grdColRemove + " = True";
+                    assemblyInfos.RowFilter += " AND " + Constants.grdColRemove + " = True";
                 }
             }
-            bindGrid(assembliyInfos);
+            bindGrid(assemblyInfos);
         }
 
         private static string EscapeFilterValue(string value)
@@ -312,22 +312,22 @@ namespace ForceGACRemover
             return value == null ? value : Regex.Replace(value, @"[\[\]*%]", "[$0]").Replace("'", "''");
         }
 
-        private void SetSearchFilter(DataView assembliyInfos)
+        private void SetSearchFilter(DataView assemblyInfos)
         {
             // An empty box gives like '%%', which matches every non-null value.
-            assembliyInfos.RowFilter = " " + Constants.grdColAssmeblyName + " like '%" + EscapeFilterValue(txtName.Text.Trim()) + "%' AND " + Constants.grdColPublicKey + " like '%" + EscapeFilterValue(txtKey.Text.Trim()) + "%' ";
+            assemblyInfos.RowFilter = " " + Constants.grdColAssmeblyName + " like '%" + EscapeFilterValue(txtName.Text.Trim()) + "%' AND " + Constants.grdColPublicKey + " like '%" + EscapeFilterValue(txtKey.Text.Trim()) + "%' ";
 
 
             if (!chkCLR2.Checked)
             {
                 // The table can hold rows of both generations from an earlier load. An unchecked
                 // generation is hidden by its directory prefix.
-                assembliyInfos.RowFilter += " AND " + Constants.grdColDirectory + " not like '" + EscapeFilterValue(path2) + "%' ";
+                assemblyInfos.RowFilter += " AND " + Constants.grdColDirectory + " not like '" + EscapeFilterValue(path2) + "%' ";
 
             }
             if (!chkCLR4.Checked)
             {
-                assembliyInfos.RowFilter += " AND " + Constants.grdColDirectory + " not like '" + EscapeFilterValue(path4) + "%' ";
+                assemblyInfos.RowFilter += " AND " + Constants.grdColDirectory + " not like '" + EscapeFilterValue(path4) + "%' ";
             }
         }
 

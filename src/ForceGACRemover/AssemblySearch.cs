@@ -40,7 +40,7 @@ namespace ForceGACRemover
         /// Either root may be null and is then skipped; rows from both roots go into the same
         /// table.
         /// </summary>
-        public DataTable GetAssembliyList(DirectoryInfo gacDir2, DirectoryInfo gacDir4)
+        public DataTable GetAssemblyList(DirectoryInfo gacDir2, DirectoryInfo gacDir4)
         {
             List<DirectoryInfo> lstDir = new List<DirectoryInfo>();
             if (gacDir2 != null)

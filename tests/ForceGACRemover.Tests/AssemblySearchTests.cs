@@ -18,7 +18,7 @@ namespace ForceGACRemover.Tests
                 windows.Add("assembly/GAC_MSIL/Alpha/notaversion");
                 windows.Add("assembly/GAC_MSIL/Alpha/a_b_c_d_e");
 
-                DataTable table = new AssemblySearch().GetAssembliyList(new DirectoryInfo(Path.Combine(windows.Root, "assembly")), null);
+                DataTable table = new AssemblySearch().GetAssemblyList(new DirectoryInfo(Path.Combine(windows.Root, "assembly")), null);
 
                 Assert.Equal(4, table.Rows.Count);
                 DataRow alpha = table.Select("AssmeblyName = 'Alpha'")[0];
