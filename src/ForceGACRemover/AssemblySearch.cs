@@ -121,21 +121,21 @@ namespace ForceGACRemover
             assemblyDataRow[Constants.grdColLastModified] = assemblyDir.Parent.LastWriteTime;
             assemblyDataRow[Constants.grdColRemove] = false;
 
-            String[] splittedPublicKey = assemblyDir.Name.Split("_".ToCharArray());
-            if (splittedPublicKey.Length == 3)
+            String[] splittedFolderName = assemblyDir.Name.Split("_".ToCharArray());
+            if (splittedFolderName.Length == 3)
             {
-                assemblyDataRow[Constants.grdColVersion] = splittedPublicKey[0];
-                assemblyDataRow[Constants.grdColCulture] = splittedPublicKey[1];
-                assemblyDataRow[Constants.grdColPublicKey] = splittedPublicKey[2];
+                assemblyDataRow[Constants.grdColVersion] = splittedFolderName[0];
+                assemblyDataRow[Constants.grdColCulture] = splittedFolderName[1];
+                assemblyDataRow[Constants.grdColPublicKey] = splittedFolderName[2];
                 // Three-part names carry no runtime version, so the column gets an empty string.
                 assemblyDataRow[Constants.grdColCLRVersion] = "";
             }
-            else if (splittedPublicKey.Length == 4)
+            else if (splittedFolderName.Length == 4)
             {
-                assemblyDataRow[Constants.grdColVersion] = splittedPublicKey[1];
-                assemblyDataRow[Constants.grdColCulture] = splittedPublicKey[2];
-                assemblyDataRow[Constants.grdColPublicKey] = splittedPublicKey[3];
-                assemblyDataRow[Constants.grdColCLRVersion] = splittedPublicKey[0];
+                assemblyDataRow[Constants.grdColVersion] = splittedFolderName[1];
+                assemblyDataRow[Constants.grdColCulture] = splittedFolderName[2];
+                assemblyDataRow[Constants.grdColPublicKey] = splittedFolderName[3];
+                assemblyDataRow[Constants.grdColCLRVersion] = splittedFolderName[0];
             }
             else
             {
@@ -162,22 +162,22 @@ namespace ForceGACRemover
 
             foreach (DirectoryInfo adir in dirs)
             {
-                String[] splittedPublicKey = adir.Name.Split("_".ToCharArray());
+                String[] splittedFolderName = adir.Name.Split("_".ToCharArray());
 
-                if (splittedPublicKey.Length == 3)
+                if (splittedFolderName.Length == 3)
                 {
-                    if (version == splittedPublicKey[0] &&
-                        culture == splittedPublicKey[1] &&
-                        publicKey == splittedPublicKey[2])
+                    if (version == splittedFolderName[0] &&
+                        culture == splittedFolderName[1] &&
+                        publicKey == splittedFolderName[2])
                     {
                         return adir;
                     }
                 }
-                else if (splittedPublicKey.Length == 4)
+                else if (splittedFolderName.Length == 4)
                 {
-                    if (version == splittedPublicKey[1] &&
-                        culture == splittedPublicKey[2] &&
-                        publicKey == splittedPublicKey[3])
+                    if (version == splittedFolderName[1] &&
+                        culture == splittedFolderName[2] &&
+                        publicKey == splittedFolderName[3])
                     {
                         return adir;
                     }
